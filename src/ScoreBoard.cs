@@ -38,14 +38,14 @@ public class ScoreBoard : BasePanel
         // This must run before the unlock check below, because it sets isNewItemUnlocked and
         // advances UnlockItemIndex.
         CheckValuesRelatedToModes();
-        if (Singleton<GameManager>.Instance.isNewItemUnlocked)
+        // The days-left group is hidden when an item was just unlocked or none is left to unlock.
+        if (Singleton<GameManager>.Instance.isNewItemUnlocked || Singleton<GameManager>.Instance.UnlockItemIndex >= Singleton<GameManager>.Instance.numOfDaysToUnlockItems.Length)
         {
             itemUnlockLabel.transform.parent.gameObject.SetActive(false);
         }
         else
         {
-            // Shows the days left until the next unlock. It reads UnlockItemIndex without a bounds
-            // check, so numOfDaysToUnlockItems needs an entry at that index.
+            // Shows the days left until the next unlock.
             itemUnlockLabel.text = (Singleton<GameManager>.Instance.numOfDaysToUnlockItems[Singleton<GameManager>.Instance.UnlockItemIndex] - Singleton<GameManager>.Instance.TotalDaysCount).ToString();
         }
     }
@@ -72,17 +72,17 @@ public class ScoreBoard : BasePanel
         // Runs every time this panel starts, so each win adds exactly one day.
         Singleton<GameManager>.Instance.TotalDaysCount++;
 
-        if (Singleton<GameManager>.Instance.TotalDaysCount > Singleton<GameManager>.Instance.trainingdays)
+        if (Singleton<GameManager>.Instance.TotalDaysCount > Singleton<GameManager>.Instance.midLevelDays)
         {
-            Singleton<GameManager>.Instance.currDifficultyLevel = GameManager.DifficultyLevel.BeginnerLevel;
+            Singleton<GameManager>.Instance.currDifficultyLevel = GameManager.DifficultyLevel.AdvancedLevel;
         }
         else if (Singleton<GameManager>.Instance.TotalDaysCount > Singleton<GameManager>.Instance.beginnerDays)
         {
             Singleton<GameManager>.Instance.currDifficultyLevel = GameManager.DifficultyLevel.MidLevel;
         }
-        else if (Singleton<GameManager>.Instance.TotalDaysCount > Singleton<GameManager>.Instance.midLevelDays)
+        else if (Singleton<GameManager>.Instance.TotalDaysCount > Singleton<GameManager>.Instance.trainingdays)
         {
-            Singleton<GameManager>.Instance.currDifficultyLevel = GameManager.DifficultyLevel.AdvancedLevel;
+            Singleton<GameManager>.Instance.currDifficultyLevel = GameManager.DifficultyLevel.BeginnerLevel;
         }
         else
         {
