@@ -85,9 +85,10 @@ public static class Scene
 
     static GameObject BurgerSet(GameObject parent, int fillings, int extras)
     {
-        GameObject set = Child(parent, "set" + fillings, false);
-        Slots(set, 2).transform.GetChild(0).GetComponent<UITexture>().mainTexture = Picture("1");
-        set.transform.GetChild(1).GetComponent<UITexture>().mainTexture = Picture("1");
+        GameObject set = Slots(Child(parent, "set" + fillings, false), 2);
+        // Children "1" and "2" are the bread slices.
+        set.transform.Find("1").GetComponent<UITexture>().mainTexture = Picture("1");
+        set.transform.Find("2").GetComponent<UITexture>().mainTexture = Picture("1");
         Slots(Child(set, "sandwich"), fillings);
         Slots(Child(set, "adons"), extras);
         return set;

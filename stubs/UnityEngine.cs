@@ -34,11 +34,11 @@ namespace UnityEngine
         {
             var map = new Dictionary<Object, Object>();
             GameObject copy = CopyTree(original, map);
-            foreach (KeyValuePair<Object, Object> pair in map.Where(p => p.Key is Component).ToList())
+            foreach (KeyValuePair<Object, Object> pair in map.Where(p => p.Key is Component))
             {
                 CopyFields(pair.Key, pair.Value, map);
             }
-            foreach (MonoBehaviour behaviour in map.Values.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in map.Values.OfType<MonoBehaviour>())
             {
                 Engine.Send(behaviour, "Awake");
             }
