@@ -189,7 +189,8 @@ public class GameplayCareerMode : BasePanel
     public IEnumerator StartCountdown()
     {
         // Each tick is 0.1 s, and the order is lost once the value drops below zero. With the 200
-        // set by StartGame and ShowNextOption, that gives about 20 s, and the clock drains by 200 × 0.005 = 1.0.
+        // set by StartGame and ShowNextOption, that gives about 20 s, and the clock drains by
+        // 200 × 0.005 = 1.0.
         while (currCountdownValue >= 0)
         {
             yield return new WaitForSeconds(0.1f);
