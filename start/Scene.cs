@@ -24,13 +24,12 @@ public static class Scene
     /// Unloads the last scene, with the game's progress, and builds a fresh one; its first frame
     /// opens the main menu.
     /// </summary>
-    public static GameNavigationController Build()
+    public static void Build()
     {
         Engine.Reset();
         GameManager gameManager = Singleton<GameManager>.Instance;
         var navigation = new GameObject("UI Root").AddComponent<GameNavigationController>();
         navigation.panels = new BasePanel[] { MainMenu(), CareerMode(gameManager), ItemUnlocked(gameManager), WinScreen(), LoseScreen() };
-        return navigation;
     }
 
     static MainMenu_Burger MainMenu()

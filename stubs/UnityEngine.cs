@@ -358,7 +358,7 @@ namespace UnityEngine
         private static readonly List<Timer> timers = new List<Timer>();
         private static readonly HashSet<GameObject> prefabs = new HashSet<GameObject>();
 
-        public static double time { get; private set; }
+        private static double time;
 
         /// <summary>Marks a root object as a prefab: an asset that is copied, never started.</summary>
         public static GameObject Prefab(GameObject root)
