@@ -227,7 +227,17 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Engine.Schedule(this, time, () => Engine.Send(this, methodName));
+            Engine.Schedule(this, time, () => Engine.Send(this, methodName), methodName);
+        }
+
+        public bool IsInvoking(string methodName)
+        {
+            return Engine.IsInvoking(this, methodName);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.CancelInvoke(this, methodName);
         }
     }
 
@@ -352,6 +362,7 @@ namespace UnityEngine
             public double due;
             public MonoBehaviour owner;
             public Action action;
+            public string invoked;
         }
 
         private static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -403,9 +414,19 @@ namespace UnityEngine
             }
         }
 
-        internal static void Schedule(MonoBehaviour owner, float delay, Action action)
+        internal static void Schedule(MonoBehaviour owner, float delay, Action action, string invoked = null)
         {
-            timers.Add(new Timer { due = time + delay, owner = owner, action = action });
+            timers.Add(new Timer { due = time + delay, owner = owner, action = action, invoked = invoked });
+        }
+
+        internal static bool IsInvoking(MonoBehaviour owner, string methodName)
+        {
+            return timers.Any(t => t.owner == owner && t.invoked == methodName);
+        }
+
+        internal static void CancelInvoke(MonoBehaviour owner, string methodName)
+        {
+            timers.RemoveAll(t => t.owner == owner && t.invoked == methodName);
         }
 
         internal static void Send(MonoBehaviour behaviour, string methodName)
