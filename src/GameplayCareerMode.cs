@@ -195,7 +195,7 @@ public class GameplayCareerMode : BasePanel
         {
             yield return new WaitForSeconds(0.1f);
 
-            currCountdownValue = (currCountdownValue - 1);
+            currCountdownValue = currCountdownValue - 1;
             clockFiller.fillAmount = clockFiller.fillAmount - 0.005f;
             // Below 70 ticks, about the last 7 seconds, the warning sound plays on every tick.
             if (currCountdownValue < 70)
@@ -209,7 +209,7 @@ public class GameplayCareerMode : BasePanel
 
     public void ShowIceCreamPopAnimation()
     {
-        if ((bool)itemClone.GetComponent<Animation>() && !itemClone.GetComponent<Animation>().isPlaying)
+        if (itemClone.GetComponent<Animation>() && !itemClone.GetComponent<Animation>().isPlaying)
         {
             itemClone.GetComponent<Animation>().Play();
         }
