@@ -356,18 +356,18 @@ public class GameplayCareerMode : BasePanel
     /// Fills the slots in a burger set with random textures and records their ids. Ingredients come
     /// from rndList, while extras use a plain random pick, so extras can repeat.
     /// </summary>
-    void AssignIngredientItemsToOptions(Texture[] itemsArray, string itemTag, List<int> itemsList, int availableItemsCount, bool isAdon)
+    void AssignIngredientItemsToOptions(Texture[] itemsArray, string groupName, List<int> itemsList, int availableCount, bool isAdon)
     {
         if (isAdon == false)
         {
             // Candidates are indices 0 to count-1, and the loop fills one slot per child, so
             // rndList must be cleared between orders.
-            for (int itemCount = 0; itemCount < availableItemsCount; itemCount++)
+            for (int itemCount = 0; itemCount < availableCount; itemCount++)
             {
                 rndList.Add(itemCount);
             }
         }
-        for (int itemCount = 0; itemCount < burgerSets[currentOption].transform.Find(itemTag).childCount; itemCount++)
+        for (int itemCount = 0; itemCount < burgerSets[currentOption].transform.Find(groupName).childCount; itemCount++)
         {
             if (isAdon == false)
             {
@@ -375,14 +375,14 @@ public class GameplayCareerMode : BasePanel
             }
             else
             {
-                rndIndex = UnityEngine.Random.Range(0, availableItemsCount);
+                rndIndex = UnityEngine.Random.Range(0, availableCount);
             }
-            burgerSets[currentOption].transform.Find(itemTag).GetChild(itemCount).GetComponent<UITexture>().mainTexture = itemsArray[rndIndex];
-            burgerSets[currentOption].transform.Find(itemTag).GetChild(itemCount).GetComponent<TweenScale>().ResetToBeginning();
-            burgerSets[currentOption].transform.Find(itemTag).GetChild(itemCount).GetComponent<TweenScale>().PlayForward();
+            burgerSets[currentOption].transform.Find(groupName).GetChild(itemCount).GetComponent<UITexture>().mainTexture = itemsArray[rndIndex];
+            burgerSets[currentOption].transform.Find(groupName).GetChild(itemCount).GetComponent<TweenScale>().ResetToBeginning();
+            burgerSets[currentOption].transform.Find(groupName).GetChild(itemCount).GetComponent<TweenScale>().PlayForward();
             // The slot's name is set to the texture name, so that name must be a numeric id for
             // int.Parse.
-            burgerSets[currentOption].transform.Find(itemTag).GetChild(itemCount).name = itemsArray[rndIndex].name;
+            burgerSets[currentOption].transform.Find(groupName).GetChild(itemCount).name = itemsArray[rndIndex].name;
             itemsList.Add(int.Parse(itemsArray[rndIndex].name));
         }
     }
