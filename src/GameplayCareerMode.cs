@@ -227,13 +227,7 @@ public class GameplayCareerMode : BasePanel
         // Only the next ingredient in order is accepted; any other click resets the whole order.
         if (itemsInOption.Count > 0 && int.Parse(item.name) == itemsInOption[0])
         {
-            // A click during the cleanup after a wrong click finishes it first, so it can't take
-            // the piece placed now.
-            if (IsInvoking("DesctroyBurgerItems"))
-            {
-                CancelInvoke("DesctroyBurgerItems");
-                DesctroyBurgerItems();
-            }
+            FinishPendingCleanup();
             StartCoroutine(PlayItemsSound(item));
             itemsInOption.RemoveAt(0);
 
@@ -302,13 +296,7 @@ public class GameplayCareerMode : BasePanel
         {
             // Extra ids appear to begin at 11, so subtracting 11 gives the 0-based sound index.
             Singleton<SoundManager>.Instance.PlayAdonsSound(int.Parse(item.name) - 11);
-            // A click during the cleanup after a wrong click finishes it first, so it can't take
-            // the piece placed now.
-            if (IsInvoking("DesctroyBurgerItems"))
-            {
-                CancelInvoke("DesctroyBurgerItems");
-                DesctroyBurgerItems();
-            }
+            FinishPendingCleanup();
 
             if (adonsCount == 1)
             {
@@ -482,6 +470,19 @@ public class GameplayCareerMode : BasePanel
         NGUITools.DestroyChildren(adonsParent.transform);
         burger.GetComponent<TweenScale>().ResetToBeginning();
         adonsParent.GetComponent<TweenScale>().ResetToBeginning();
+    }
+
+    /// <summary>
+    /// A correct click during the cleanup after a wrong click finishes that cleanup first, so it
+    /// can't take the piece placed now.
+    /// </summary>
+    void FinishPendingCleanup()
+    {
+        if (IsInvoking("DesctroyBurgerItems"))
+        {
+            CancelInvoke("DesctroyBurgerItems");
+            DesctroyBurgerItems();
+        }
     }
 
     void PopulateMirrorLists()
